@@ -8,8 +8,19 @@ using DicomValidation.LogOutput;
 using DicomValidation.Data;
 
 
+namespace DORSAREN.PDIChecker {
 public class PDILv3CheckManager
 {
+    /// <summary>
+    /// Exit codes of PDIChecker.exe.
+    /// </summary>
+    public enum ExitCode {
+        InitializeError = 1,
+        LicenseKeyError = 2,
+        LicenseKeyNotAccepted = 3,
+        UnexpectedError = 9
+    }
+
     public delegate void Callback(CallbackArg arg);
 
     public class CallbackArg
@@ -430,4 +441,5 @@ public class PDILv3CheckManager
     private static bool _isLicenseNG = false;
     public static bool RequiredShowEULA { get { return _requiredShowEULA; } }
     private static bool _requiredShowEULA = true;
+}
 }

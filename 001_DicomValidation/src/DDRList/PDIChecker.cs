@@ -321,9 +321,9 @@ namespace OtherCheck.Validation {
 
             foreach (FileInfo fileInfo in imagePathList) {
                 String path = fileInfo.FullName.Substring(rootPath.Length);
-                Regex reg = new Regex(@"^\\");
+                Regex reg = new Regex("^" + Regex.Escape(Path.DirectorySeparatorChar.ToString()));
                 path = reg.Replace(path, "");
-                String dir = path.Substring(0, path.IndexOf("\\") < 0 ? 0 : path.IndexOf("\\"));
+                String dir = path.Substring(0, path.IndexOf(Path.DirectorySeparatorChar) < 0 ? 0 : path.IndexOf(Path.DirectorySeparatorChar));
                 path = Path.Combine(rootPath, dir);
                 if (!this.rootDirList.Contains(path)) {
                     this.rootDirList.Add(path);
@@ -669,9 +669,6 @@ namespace DicomValidation.Data {
     using System.IO;
     using System.Text;
     using System.Windows.Forms;
-    using DicomValidation.Txt;
-    using DicomValidation.Util.DataDictionary;
-    using DicomValidation.Xml;
 
     /// <summary>
     /// Errors confirmation
@@ -832,8 +829,6 @@ namespace ImageInfo.Validation {
     using DicomValidation.Data;
     using System.IO;
     using DicomValidation.Validation.Exception;
-    using DicomValidation.Util.DataDictionary;
-    using DicomValidation.Util;
 
     class TotalSummary : AbstractDetailValidation, ValidationIF, OutputIF {
 

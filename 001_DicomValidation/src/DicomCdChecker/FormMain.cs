@@ -378,6 +378,7 @@ namespace DicomCdChecker
 			validation.setLogOutput(logOutput);
 			validation.setValidationEvent(
 				new DicomValidation.LogOutput.ValidationEvent(this));
+			validation.initValidations();
 
 			// The check runs off the UI thread so the timer and the stop button keep responding
 			// while it runs.

@@ -9,7 +9,6 @@ using DicomValidation.Validation;
 using DicomValidation.LogOutput;
 using DicomCdChecker;
 using CdDrive;
-using PDILv3Checker;
 using DORSAREN.PDIChecker.Properties;
 
 namespace DORSAREN.PDIChecker
@@ -1063,19 +1062,19 @@ namespace DORSAREN.PDIChecker
 			// 以下の配色は、PDIチェッカの設計書([4.3.2 (2) UI仕様])を参照し設定
 			switch (result)
 			{
-				case Validate.RSULT.PASS:
+				case DicomValidation.Validation.Validate.RSULT.PASS:
 					subItem.ForeColor = Color.White;
 					subItem.BackColor = Color.Blue;
 					break;
-				case Validate.RSULT.WARNING:
+				case DicomValidation.Validation.Validate.RSULT.WARNING:
 					subItem.ForeColor = Color.Black;
 					subItem.BackColor = Color.Yellow;
 					break;
-				case Validate.RSULT.ERROR:
+				case DicomValidation.Validation.Validate.RSULT.ERROR:
 					subItem.ForeColor = Color.Red;
 					subItem.BackColor = Color.Yellow;
 					break;
-				case Validate.RSULT.FATAL:
+				case DicomValidation.Validation.Validate.RSULT.FATAL:
 					subItem.ForeColor = Color.White;
 					subItem.BackColor = Color.Red;
 					break;
@@ -1114,19 +1113,19 @@ namespace DORSAREN.PDIChecker
                 Validate val = _validationManager.getAllValidate();
                 switch (val.validate)
                 {
-                    case Validate.RSULT.PASS:
+                    case DicomValidation.Validation.Validate.RSULT.PASS:
                         checkResultLabel.ForeColor = Color.White;
                         checkResultLabel.BackColor = Color.Blue;
                         break;
-                    case Validate.RSULT.WARNING:
+                    case DicomValidation.Validation.Validate.RSULT.WARNING:
                         checkResultLabel.ForeColor = Color.Black;
                         checkResultLabel.BackColor = Color.Yellow;
                         break;
-                    case Validate.RSULT.ERROR:
+                    case DicomValidation.Validation.Validate.RSULT.ERROR:
                         checkResultLabel.ForeColor = Color.Red;
                         checkResultLabel.BackColor = Color.Yellow;
                         break;
-                    case Validate.RSULT.FATAL:
+                    case DicomValidation.Validation.Validate.RSULT.FATAL:
                         checkResultLabel.ForeColor = Color.White;
                         checkResultLabel.BackColor = Color.Red;
                         break;

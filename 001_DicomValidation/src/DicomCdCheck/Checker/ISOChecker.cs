@@ -132,7 +132,7 @@ namespace DicomCdCheck.Checker
                         }
                     }
                     // One error anywhere in any path fails the whole disc.
-                    validate.setValidate(errFlg ? Validate.RSULT.FAIL : Validate.RSULT.PASS);
+                    validate.setValidate(errFlg ? Validate.RSULT.ERROR : Validate.RSULT.PASS);
                 }
                 else
                 {

@@ -3,7 +3,6 @@ using DicomValidation.Validation;
 using System.IO;
 using DicomValidation.Validation.Exception;
 using DicomValidation.Data;
-using DicomValidation.Validation.Detail;
 
 namespace DicomDirCheck.Validation
 {

@@ -21,14 +21,14 @@ namespace DicomFileCheck.Validation
             // rootPathを除外
             imagePath = imagePath.Substring(rootPath.Length);
             
-            // 先頭の\を除外する
-            Regex regex = new Regex(@"^\\");
-            // Removes one leading backslash so the first path segment can be taken as the folder
+            // 先頭の区切り文字を除外する
+            Regex regex = new Regex("^" + Regex.Escape(Path.DirectorySeparatorChar.ToString()));
+            // Removes one leading separator so the first path segment can be taken as the folder
             // name.
             imagePath = regex.Replace(imagePath, "");
 
             // DICOM部分を取得
-            string DICOMFolderName = imagePath.Substring(0, imagePath.IndexOf(@"\") < 0 ? 0 : imagePath.IndexOf(@"\"));
+            string DICOMFolderName = imagePath.Substring(0, imagePath.IndexOf(Path.DirectorySeparatorChar) < 0 ? 0 : imagePath.IndexOf(Path.DirectorySeparatorChar));
 
             // ユニットテストパスを取得
             string unitTestPath = Path.Combine(rootPath, DICOMFolderName);

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using DicomValidation.Validation;
-using DicomValidation.Validation.Information;
 
 namespace DicomValidation.LogOutput
 {

@@ -370,7 +370,7 @@ namespace DicomValidation.Validation
                 dicomCheckResultXml.baseInfo.setCheckReslt("Cancel");
                 logOutputer.error(new ErrorInfo(9000));
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 dicomCheckResultXml.baseInfo.setCheckReslt("Cancel");
                 logOutputer.error(new ErrorInfo(9001, e.Message));
@@ -797,7 +797,7 @@ namespace DicomValidation.Validation
 
     }
 
-    class StopException : Exception
+    class StopException : System.Exception
     {
         public StopException()
             : base("処理が中断されました。")

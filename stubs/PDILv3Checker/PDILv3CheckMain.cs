@@ -133,8 +133,8 @@ namespace DORSAREN.PDILv3Checker
                 psi.RedirectStandardError = true;
                 using (Process proc = Process.Start(psi))
                 {
-                    string output = proc.StandardOutput.ReadToEndAsync().Result;
-                    output += proc.StandardError.ReadToEnd();
+                    System.Threading.Tasks.Task<string> stdout = proc.StandardOutput.ReadToEndAsync();
+                    string output = proc.StandardError.ReadToEnd() + stdout.Result;
                     proc.WaitForExit();
                     messages = output.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                 }

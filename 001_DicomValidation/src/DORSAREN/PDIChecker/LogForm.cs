@@ -44,7 +44,6 @@ namespace DORSAREN.PDIChecker
 			this.Controls.Add(this.logMessageListBox);
 			this.Name = "LogForm";
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			this.Text = "ログ";
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.LogForm_FormClosing);
 			this.ResumeLayout(false);

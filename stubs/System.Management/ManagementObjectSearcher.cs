@@ -3,29 +3,23 @@
 // programs fall back to checking folders.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace System.Management
 {
+    /// <summary>A device's WMI object; no device answers here, so none is ever made.</summary>
     public class ManagementObject
     {
-        private readonly Dictionary<string, object> properties = new Dictionary<string, object>();
-
         public object GetPropertyValue(string propertyName)
         {
-            object value;
-            properties.TryGetValue(propertyName, out value);
-            return value;
+            return null;
         }
     }
 
     public class ManagementObjectCollection : IEnumerable, IDisposable
     {
-        private readonly List<ManagementObject> objects = new List<ManagementObject>();
-
         public IEnumerator GetEnumerator()
         {
-            return objects.GetEnumerator();
+            return new ManagementObject[0].GetEnumerator();
         }
 
         public void Dispose()

@@ -184,13 +184,13 @@ public class PDILv3CheckManager
             foreach (string targetFile in targetFileList)
             {
                 bool isDel = false;
-                // Each stale result file gets up to three delete attempts before being left in
-                // place.
+                // Each stale result file gets up to three delete attempts; the third failure is
+                // thrown.
                 for (int i = 0; i < 3 && !isDel; i++)
                 {
                     try
                     { System.IO.File.Delete(targetFile); isDel = true; }
-                    catch (Exception e) { if (i == 2) { new ApplicationException(string.Format("出力先ファイル[{0}]の事前削除に失敗しました。({1})", targetFile, e.Message)); } }
+                    catch (Exception e) { if (i == 2) { throw new ApplicationException(string.Format("出力先ファイル[{0}]の事前削除に失敗しました。({1})", targetFile, e.Message)); } }
                 }
             }
         }
@@ -202,11 +202,11 @@ public class PDILv3CheckManager
             }
             catch (UnauthorizedAccessException)
             {
-                new ApplicationException(string.Format("出力先ディレクトリ[{0}]が作成できませんでした。", outDir));
+                throw new ApplicationException(string.Format("出力先ディレクトリ[{0}]が作成できませんでした。", outDir));
             }
             catch (Exception e)
             {
-                new ApplicationException(string.Format("出力先ディレクトリ[{0}]が作成できませんでした。({1})", outDir, e.Message));
+                throw new ApplicationException(string.Format("出力先ディレクトリ[{0}]が作成できませんでした。({1})", outDir, e.Message));
             }
         }
     }

@@ -83,7 +83,7 @@ public static class WindowExProcess
         //自分自身のプロセスを取得し、プロセス名が同じでプロセスIDが違うプロセスを返す.
         foreach (Process p in procs)
         {
-            if (p.Id != proc.Id && System.Reflection.Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == proc.MainModule.FileName)
+            if (p.Id != proc.Id && System.Reflection.Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == p.MainModule.FileName)
             {
                 return p;
             }
@@ -124,13 +124,15 @@ public static class WindowExProcess
         //文字列をＷＭ＿ＣＯＰＹＤＡＴＡでＳＥＮＤＭＥＳＳＡＧＥする.
         WindowExProcess.SendMessage(hWnd, WM_COPYDATA, Process.GetCurrentProcess().MainWindowHandle, lpData);
         // SendMessage does not return until the receiving window has handled the message, so the
-        // block can be freed straight after.
+        // text and the block can be freed straight after.
+        Marshal.DestroyStructure(lpData, typeof(COPYDATASTRUCT));
         Marshal.FreeHGlobal(lpData);
     }
 
     /// <summary>
     /// MessageCopyData用
     /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
     public struct COPYDATASTRUCT
     {
         public IntPtr dwData;

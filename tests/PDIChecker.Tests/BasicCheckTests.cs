@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using DicomValidation;
+using DicomValidation.Data;
 using DicomValidation.Validation;
 using Xunit;
 
@@ -59,6 +60,11 @@ namespace PDIChecker.Tests
             Assert.Equal(new[] { 2011 }, log.Numbers);
             Assert.Equal("フェータル", validation.ResultReport.baseInfo.getCheckReslt());
             Assert.True(File.Exists(validation.ResultReportFilePath));
+
+            // The form with a message-space index gives the same message and type.
+            ErrorInfo error = new ErrorInfo(2011, 0);
+            Assert.Equal(new ErrorInfo(2011).getMessage(), error.getMessage());
+            Assert.Equal(Validate.RSULT.FATAL, error.getErrorType());
         }
 
         [Fact]

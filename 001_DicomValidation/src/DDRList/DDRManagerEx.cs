@@ -115,7 +115,7 @@ public class DDRManagerEx
 
 		bool isAdd = false;
 
-		foreach (DicomDirListItem item in list.Items)
+		foreach (DicomDirListItem item in list.Items ?? new DicomDirListItem[0])
 		{
 			isAdd = false;
 

@@ -350,7 +350,7 @@ namespace OtherCheck.Validation {
 
             OtherDirInfo info = null;
             foreach (OtherDirInfo temp in dirInfoList) {
-                if (folder.StartsWith(temp.dirFullPath)) {
+                if (folder == temp.dirFullPath || folder.StartsWith(temp.dirFullPath + Path.DirectorySeparatorChar)) {
                     info = temp;
                     break;
                 }
@@ -710,9 +710,7 @@ namespace DicomValidation.Data {
         /// <param name="errorNo"></param>
         /// <param name="massageSpaceIndex"></param>
         /// <param name="param"></param>
-        public ErrorInfo(int errorNo, int massageSpaceIndex, params String[] param) {
-            this.errorNo = errorNo.ToString();
-            this.param = param;
+        public ErrorInfo(int errorNo, int massageSpaceIndex, params String[] param) : this(errorNo, param) {
         }
 
         /// <summary>

@@ -383,6 +383,7 @@ namespace DicomCdChecker
 			// The check runs off the UI thread so the timer and the stop button keep responding
 			// while it runs.
 			Thread thread = new Thread(validation.start);
+			thread.IsBackground = true;
 			thread.Start();
 		}
 

@@ -936,6 +936,7 @@ namespace DORSAREN.PDIChecker
 		private void viewCheckInfoListView()
 		{
 			CheckInfoListView.Items.Clear();
+			CheckInfoListView.Groups.Clear();
 
 			int index = 0;
 			// チェック項目管理から監視項目順番に注意して表示イメージ作成

@@ -237,6 +237,9 @@ namespace DORSAREN.PDIChecker
             if (isPrintGridCheckBox.Checked)
             {
                 using (Pen myPen = new Pen(Color.Blue, 0.75f))
+                using (Font gridFont = new Font("Arial", 7))
+                using (StringFormat verticalFormat = new StringFormat(StringFormatFlags.DirectionVertical))
+                using (StringFormat gridFormat = new StringFormat())
                 {
                     myPen.DashStyle = DashStyle.Dot;
 
@@ -256,16 +259,16 @@ namespace DORSAREN.PDIChecker
                     // Positioning information
                     e.Graphics.DrawString(
                         string.Format("X,Y={0},{1}", width, y),
-                        new Font("Arial", 7),
+                        gridFont,
                         Brushes.Blue,
                         width + 0.2f, y + 0.2f,
-                        new StringFormat(StringFormatFlags.DirectionVertical));
+                        verticalFormat);
                     e.Graphics.DrawString(
                         string.Format("X,Y={0},{1}", x, height),
-                        new Font("Arial", 7),
+                        gridFont,
                         Brushes.Blue,
                         x + 0.2f, height + 0.2f,
-                        new StringFormat());
+                        gridFormat);
                 }
 
             }
@@ -306,8 +309,9 @@ namespace DORSAREN.PDIChecker
                     StringFormat form = new StringFormat();
                     form.Alignment = StringAlignment.Near;
                     form.LineAlignment = StringAlignment.Near;
+                    using (Font font = new Font(pitem.fontFamily, float.Parse(pitem.fontSize)))
                     e.Graphics.DrawString(str,
-                                    new Font(pitem.fontFamily, float.Parse(pitem.fontSize)),
+                                    font,
                                     Brushes.Black,
                                     rect,
                                     form);

@@ -468,7 +468,7 @@ namespace OtherCheck.Validation {
 
 
         public double getSize() {
-            return (double)this.size / 1024 / 1024;
+            return this.size / 1024 / 1024;
         }
 
     }
@@ -926,7 +926,7 @@ namespace ImageInfo.Validation {
                     dicomCheckResultXml.summaryInfo.add(sum.patientId, sum.patientName, sum.studyDate, sum.studyId, sum.modality, sum.seriesNo, sum.count, sum.getSize());
                 }
             } else {
-                dicomCheckResultXml.summaryInfo.add("　", (string)null, "", "", -1, -1d);
+                dicomCheckResultXml.summaryInfo.add("　", null, "", "", -1, -1d);
             }
         }
     }

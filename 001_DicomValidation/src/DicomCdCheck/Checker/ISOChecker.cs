@@ -42,7 +42,7 @@ namespace DicomCdCheck.Checker
                         if (path_dirs.Length - 1 > 8)
                         {
                             // A path with 10 segments has depth 9, which is over the limit of 8.
-                            setError((int)1011, new string[] { path });
+                            setError(1011, new string[] { path });
                             errFlg = true;
                         }
                         int cnt = 0;
@@ -65,14 +65,14 @@ namespace DicomCdCheck.Checker
                                     string err_dir = String.Join("/", path_dirs, 0, cnt);
                                     if (!errDirs.Contains(err_dir))
                                     {
-                                        setError((int)1012, new string[] { err_dir });
+                                        setError(1012, new string[] { err_dir });
                                         errDirs.Add(err_dir);
                                         errFlg = true;
                                     }
                                 }
                                 else
                                 {
-                                    setError((int)1012, new string[] { path });
+                                    setError(1012, new string[] { path });
                                     errFlg = true;
                                 }
                             }
@@ -86,14 +86,14 @@ namespace DicomCdCheck.Checker
                                     string err_dir = String.Join("/", path_dirs, 0, cnt);
                                     if (!errDirs.Contains(err_dir))
                                     {
-                                        setError((int)1013, new string[] { err_dir });
+                                        setError(1013, new string[] { err_dir });
                                         errDirs.Add(err_dir);
                                         errFlg = true;
                                     }
                                 }
                                 else
                                 {
-                                    setError((int)1013, new string[] { path });
+                                    setError(1013, new string[] { path });
                                     errFlg = true;
                                 }
                             }
@@ -105,14 +105,14 @@ namespace DicomCdCheck.Checker
                                 {
                                     // An extension over 3 characters is reported against the full
                                     // path, with no de-duplication by directory.
-                                    setError((int)1014, new string[] { path });
+                                    setError(1014, new string[] { path });
                                     errFlg = true;
                                 }
                                 else if (path_info[path_info.Length - 1].Length > 0)
                                 {
                                     if (isProhibitionString(path_info[path_info.Length - 1]))
                                     {
-                                        setError((int)1015, new string[] { path });
+                                        setError(1015, new string[] { path });
                                         errFlg = true;
                                     }
                                 }
@@ -123,7 +123,7 @@ namespace DicomCdCheck.Checker
                                     string err_dir = String.Join("/", path_dirs, 0, cnt);
                                     if (!errDirs.Contains(err_dir))
                                     {
-                                        setError((int)1015, new string[] { err_dir });
+                                        setError(1015, new string[] { err_dir });
                                         errDirs.Add(err_dir);
                                         errFlg = true;
                                     }
@@ -136,7 +136,7 @@ namespace DicomCdCheck.Checker
                 }
                 else
                 {
-                    setError((int)1018, new string[] { drive });
+                    setError(1018, new string[] { drive });
                     validate.setValidate(Validate.RSULT.WARNING);
                 }
             }
@@ -170,20 +170,20 @@ namespace DicomCdCheck.Checker
                 // level.
                 if (index == 8)
                 {
-                    setError((int)1011, new string[] { dir });
+                    setError(1011, new string[] { dir });
                     errFlg = true;
                 }
 
                 if (path.Length > 8)
                 {
-                    setError((int)1016, new string[] { dir });
+                    setError(1016, new string[] { dir });
                     errFlg = true;
                 }
 
                 //記号チェック
                 if (isProhibitionString(path))
                 {
-                    setError((int)1017, new string[] { dir });
+                    setError(1017, new string[] { dir });
                     errFlg = true;
                 }
 
@@ -213,25 +213,25 @@ namespace DicomCdCheck.Checker
 
             if (path.Length > 8)
             {
-                setError((int)1012, new string[] { filePath });
+                setError(1012, new string[] { filePath });
                 return false;
             }
 
             if (isProhibitionString(path))
             {
-                setError((int)1013, new string[] { filePath });
+                setError(1013, new string[] { filePath });
                 return false;
             }
 
             if (ext.Length > 3)
             {
-                setError((int)1014, new string[] { filePath });
+                setError(1014, new string[] { filePath });
                 return false;
             }
 
             if (isProhibitionString(ext))
             {
-                setError((int)1015, new string[] { filePath });
+                setError(1015, new string[] { filePath });
                 return false;
             }
             return true;

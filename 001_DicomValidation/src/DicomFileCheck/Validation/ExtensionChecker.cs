@@ -15,7 +15,7 @@ namespace DicomFileCheck.Validation
             // is not set in that case.
             if (!("".Equals(fileInfo.Extension)))
             {
-                setError((int)3031, new string[] { fileInfo.FullName });
+                setError(3031, new string[] { fileInfo.FullName });
             }
             else
             {

@@ -69,9 +69,6 @@ public class DDRManager
 		List<Patient> patients = new List<Patient>();
 		if (builder.Length > 0)
 		{
-			// rootDir keeps the trailing backslash. When there is no backslash, LastIndexOf gives
-			// -1 and rootDir is empty.
-			string rootDir = this.DIRFilePath.Substring(0, this.DIRFilePath.LastIndexOf(@"\") + 1);
             Patient patient = new Patient();
             Study study = new Study();
             Series series = new Series();

@@ -43,7 +43,6 @@ namespace DicomValidation
         public Init()
         {
             string pathOfExe = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
-            string exeName = Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly().Location);
 
             xmlPath = pathOfExe + "\\InitialSettings.xml";
 

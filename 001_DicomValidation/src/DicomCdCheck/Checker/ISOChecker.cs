@@ -188,8 +188,7 @@ namespace DicomCdCheck.Checker
                 }
 
                 //階層チェック
-                int i = index + 1;
-                if (isIsoCheck(dir, i))
+                if (isIsoCheck(dir, index + 1))
                 {
                     errFlg = true;
                 }

@@ -213,14 +213,14 @@ namespace DORSAREN.PDIChecker
                                             (float)CircleDiameterInnerUpDown.Value / 2;
 
             // create Clipping path in order to make printing area to doughnuts shaped
-            using (GraphicsPath grphChild1 = new GraphicsPath())
+            using (GraphicsPath ringPath = new GraphicsPath())
             {
                 // Both ellipses sit in one path with the default Alternate fill mode, so the area
                 // inside the inner circle counts as outside. The clip becomes a ring, and
                 // everything drawn afterwards, including the grid and items, is cut to it.
-                grphChild1.AddEllipse(outerCircle);
-                grphChild1.AddEllipse(innerCircle);
-                e.Graphics.Clip = new Region(grphChild1);
+                ringPath.AddEllipse(outerCircle);
+                ringPath.AddEllipse(innerCircle);
+                e.Graphics.Clip = new Region(ringPath);
             }
 
             // The circle outlines appear only in the preview and are not printed on paper.
@@ -243,31 +243,30 @@ namespace DORSAREN.PDIChecker
                 {
                     myPen.DashStyle = DashStyle.Dot;
 
-                    // Despite their names, these are the centre coordinates of the outer circle.
-                    // The crosshair and the labels below are drawn through that centre.
-                    float width = outerCircle.X + outerCircle.Width / 2;
-                    float height = outerCircle.Y + outerCircle.Height / 2;
+                    // The crosshair and the labels below pass through the outer circle's centre.
+                    float centerX = outerCircle.X + outerCircle.Width / 2;
+                    float centerY = outerCircle.Y + outerCircle.Height / 2;
                     e.Graphics.DrawEllipse(myPen, outerCircle);
                     e.Graphics.DrawEllipse(myPen, innerCircle);
                     e.Graphics.DrawLine(myPen, 
-                        width, y, 
-                        width, y + outerCircle.Width);
+                        centerX, y, 
+                        centerX, y + outerCircle.Width);
                     e.Graphics.DrawLine(myPen,
-                        x, height,
-                        x + outerCircle.Height, height);
+                        x, centerY,
+                        x + outerCircle.Height, centerY);
 
                     // Positioning information
                     e.Graphics.DrawString(
-                        string.Format("X,Y={0},{1}", width, y),
+                        string.Format("X,Y={0},{1}", centerX, y),
                         gridFont,
                         Brushes.Blue,
-                        width + 0.2f, y + 0.2f,
+                        centerX + 0.2f, y + 0.2f,
                         verticalFormat);
                     e.Graphics.DrawString(
-                        string.Format("X,Y={0},{1}", x, height),
+                        string.Format("X,Y={0},{1}", x, centerY),
                         gridFont,
                         Brushes.Blue,
-                        x + 0.2f, height + 0.2f,
+                        x + 0.2f, centerY + 0.2f,
                         gridFormat);
                 }
 

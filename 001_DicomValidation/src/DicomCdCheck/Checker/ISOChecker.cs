@@ -241,8 +241,8 @@ namespace DicomCdCheck.Checker
         {
             // Non-ASCII characters become '?' under ASCII encoding, so they are rejected too. An
             // empty string has no bytes and passes.
-            byte[] fivetable = System.Text.Encoding.ASCII.GetBytes(str);
-            foreach (byte ch in fivetable)
+            byte[] asciiBytes = System.Text.Encoding.ASCII.GetBytes(str);
+            foreach (byte ch in asciiBytes)
             {
                 //禁止文字列か？
                 if (((0x30 <= ch) && (ch <= 0x39)) || ((0x41 <= ch) && (ch <= 0x5A)) || ch == 0x5F) { }
